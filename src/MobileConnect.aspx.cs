@@ -80,8 +80,8 @@ namespace EPiServer.MobilePack
 
         protected List<PageData> GetPages()
         {
-            // Always uses the page property, ignoring srcid.
-            return DataFactory.Instance.GetChildren(this.CurrentPage["StartingPoint"] as PageReference).ToList();
+            // The starting point follows srcid when it is given.
+            return DataFactory.Instance.GetChildren(this.StartingPoint).ToList();
         }
 
         protected override void OnPreRender(EventArgs e)

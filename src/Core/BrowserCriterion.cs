@@ -14,12 +14,12 @@ namespace EPiServer.MobilePack.Core
     public class BrowserCriterion : CriterionBase<BrowserModel>
     {
         /// <summary>
-        /// Matches when the user agent contains the enum name, case-sensitively; "IPhone" therefore
-        /// does not match the usual "iPhone" token.
+        /// Matches when the user agent contains the enum name, ignoring case, so "IPhone" matches
+        /// the usual "iPhone" token.
         /// </summary>
         public override bool IsMatch(IPrincipal principal, HttpContextBase httpContext)
         {
-            return httpContext.Request.UserAgent.Contains(this.Model.Browser.ToString());
+            return httpContext.Request.UserAgent.IndexOf(this.Model.Browser.ToString(), StringComparison.OrdinalIgnoreCase) >= 0;
         }
 
     }

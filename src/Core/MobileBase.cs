@@ -109,10 +109,8 @@ namespace EPiServer.MobilePack.Core
 
             var siblings = DataFactory.Instance.GetChildren(Current.ParentLink);
 
-            // The index is looked up for CurrentPage, not Current, so the result is relative to
-            // the request's page among Current's siblings; if it is not among them, i is -1 and
-            // null is returned.
-            var i = siblings.IndexOf(this.CurrentPage);
+            // Current's index among its siblings.
+            var i = siblings.IndexOf(Current);
             // Index 0 is the first child, which has no previous page.
             if (i <= 0) return null; //no previous page
 
@@ -154,8 +152,8 @@ namespace EPiServer.MobilePack.Core
 
             var siblings = DataFactory.Instance.GetChildren(Current.ParentLink);
 
-            // Searched for CurrentPage, as in PrevPage; -1 means not found.
-            var i = siblings.IndexOf(this.CurrentPage);
+            // Searched for Current, as in PrevPage; -1 means not found.
+            var i = siblings.IndexOf(Current);
             // For 3 siblings, i = 2 is the last one, so only i of 0 or 1 returns a next page.
             if (i < 0 || i >= siblings.Count -1) return null; //last page
 

@@ -1,3 +1,4 @@
+using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -12,5 +13,11 @@ namespace EPiServer.MobilePack.modules.MobilePack
     {
         protected string ImgPath;
         protected int MaxWidth;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            this.ImgPath = Request.QueryString["ImgPath"];
+            int.TryParse(Request.QueryString["MaxWidth"], out this.MaxWidth);
+        }
     }
 }
