@@ -19,7 +19,7 @@ namespace EPiServer
         public static readonly DataFactory Instance = new DataFactory();
 
         internal readonly XDocument Content = XDocument.Load(HostingEnvironment.MapPath("~/App_Data/Content.xml"));
-        private readonly List<PageData> pages = new List<PageData>();
+        internal readonly List<PageData> Pages = new List<PageData>();
 
         private DataFactory()
         {
@@ -40,13 +40,8 @@ namespace EPiServer
                     page.Properties[(string)p.Attribute("name")] =
                         type == "int" ? (int)p : type == "PageReference" ? PageReference.Parse(p.Value) : (object)p.Value;
                 }
-                this.pages.Add(page);
+                this.Pages.Add(page);
             }
-        }
-
-        internal IEnumerable<PageData> Pages
-        {
-            get { return this.pages; }
         }
 
         /// <summary>
@@ -54,7 +49,7 @@ namespace EPiServer
         /// </summary>
         public PageData GetPage(PageReference pageLink)
         {
-            var page = this.pages.FirstOrDefault(p => p.PageLink == pageLink);
+            var page = this.Pages.FirstOrDefault(p => p.PageLink == pageLink);
             if (page == null) throw new ArgumentException("No page " + pageLink);
             return page;
         }
@@ -64,7 +59,7 @@ namespace EPiServer
         /// </summary>
         public List<PageData> GetChildren(PageReference pageLink)
         {
-            return this.pages.Where(p => p.ParentLink == pageLink).ToList();
+            return this.Pages.Where(p => p.ParentLink == pageLink).ToList();
         }
     }
 
