@@ -41,6 +41,12 @@ namespace EPiServer.MobilePack.Tests
             this.editor.Post(edit, "__EVENTTARGET", "ctl00$Grid$ctl01$ctl00");
             this.editor.Post(edit, "__EVENTTARGET", "ctl00$Grid$ctl01$ctl01", "ctl00$Grid$ctl01$DestinationPage", "7");
             Assert.Equal("Visitor group Destination page Android Tablets Edit Delete", this.Rules);
+            this.AddRule(edit, "iPhone", "7");
+            this.editor.Post(edit, "ctl00$AddRowButton", "Add rule").Post(edit, "__EVENTTARGET", "ctl00$Grid$ctl03$ctl00");
+            Assert.Contains("<option selected=\"selected\" value=\"iPhone\">", this.editor.Body);
+            this.editor.Post(edit, "ctl00$AddRowButton", "Add rule").Post(edit, "__EVENTTARGET", "ctl00$Grid$ctl03$ctl01");
+            this.editor.Get(edit);
+            Assert.Equal("Visitor group Destination page Android Tablets Edit Delete", this.Rules);
             this.editor.Post(edit, "__EVENTTARGET", "ctl00$Grid$ctl01$ctl01");
             Assert.Equal("Visitor group Destination page", this.Rules);
             this.AddRule(edit, "Android", "99");

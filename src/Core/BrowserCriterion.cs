@@ -19,7 +19,7 @@ namespace EPiServer.MobilePack.Core
         /// </summary>
         public override bool IsMatch(IPrincipal principal, HttpContextBase httpContext)
         {
-            return httpContext.Request.UserAgent.IndexOf(this.Model.Browser.ToString(), StringComparison.OrdinalIgnoreCase) >= 0;
+            return httpContext.Request.UserAgent != null && httpContext.Request.UserAgent.IndexOf(this.Model.Browser.ToString(), StringComparison.OrdinalIgnoreCase) >= 0;
         }
 
     }

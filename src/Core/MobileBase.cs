@@ -41,7 +41,7 @@ namespace EPiServer.MobilePack.Core
         protected override void OnLoad(EventArgs e)
         {
             //If we're not in IE, and we're not requesting the preview, we will redirect to it
-            if(!Request.UserAgent.Contains("MSIE") //check browser
+            if((Request.UserAgent == null || !Request.UserAgent.Contains("MSIE")) //check browser
             && Request["idkeep"] != null //we use this on internal operations
             && string.IsNullOrEmpty(Request["InPreview"])) //check for redirect
             {

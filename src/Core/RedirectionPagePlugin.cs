@@ -57,10 +57,11 @@ namespace EPiServer.MobilePack.Core
                         var h = new VisitorGroupHelper();
 
                         // Rules are checked in store order; the first group the visitor belongs to
-                        // wins, as Redirect with true ends the request.
+                        // wins, as Redirect with true ends the request. A rule whose destination page
+                        // is gone is skipped.
                         foreach (var rule in rules)
                         {
-                           if (h.IsPrincipalInGroup(EPiServer.Security.PrincipalInfo.CurrentPrincipal, rule.VisitorGroup))      
+                           if (GetRef(rule.DestinationPage) != PageReference.EmptyReference && h.IsPrincipalInGroup(EPiServer.Security.PrincipalInfo.CurrentPrincipal, rule.VisitorGroup))      
                            {
                                 //matched. redirect to the rule's destination page
                                 p.Response.Redirect(DataFactory.Instance.GetPage(GetRef(rule.DestinationPage)).LinkURL, true);

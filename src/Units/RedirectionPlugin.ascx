@@ -1,6 +1,6 @@
 <%@ Control Language="C#" Inherits="EPiServer.MobilePack.Units.RedirectionPlugin" %>
 <EPiServer:ToolButton ID="AddRowButton" Text="Add rule" OnClick="AddNewRow" runat="server" />
-<asp:DataGrid ID="Grid" AutoGenerateColumns="false" OnEditCommand="EditRow" OnUpdateCommand="SaveRow" OnCancelCommand="CancelEditing" OnDeleteCommand="DeleteRow" runat="server">
+<asp:DataGrid ID="Grid" AutoGenerateColumns="false" DataKeyField="VisitorGroup" OnEditCommand="EditRow" OnUpdateCommand="SaveRow" OnCancelCommand="CancelEditing" OnDeleteCommand="DeleteRow" runat="server">
     <Columns>
         <asp:TemplateColumn HeaderText="Visitor group">
             <ItemTemplate><%# Eval("VisitorGroup") %></ItemTemplate>

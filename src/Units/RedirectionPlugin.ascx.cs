@@ -45,8 +45,8 @@ namespace EPiServer.MobilePack.Units
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            // The data source is rebuilt on every request so that the row handlers index into a
-            // freshly loaded list; the handlers assume it matches the grid rows.
+            // The data source is rebuilt on every request; the row handlers find a row's rule in
+            // this freshly loaded list by the visitor group kept as the row's key.
             Grid.DataSource = RedirectionRule.LoadForPage(this.CurrentPage); 
 
             var store = new VisitorGroupStore();
@@ -81,11 +81,11 @@ namespace EPiServer.MobilePack.Units
 
         protected void DeleteRow(System.Object sender, System.Web.UI.WebControls.DataGridCommandEventArgs e)
         {
-            // Relies on the list loaded in Page_Load still being in the order the grid showed.
-            var rule = (Grid.DataSource as List<RedirectionRule>)[e.Item.ItemIndex];
+            // Found by the row's key, as a new blank row shifts the grid rows; the blank row has no rule.
+            var rule = (Grid.DataSource as List<RedirectionRule>).FirstOrDefault(r => r.VisitorGroup == (string)Grid.DataKeys[e.Item.ItemIndex]);
 
             //remove the rule
-            RedirectionRule.DeleteRule(rule.Id);
+            if (rule != null) RedirectionRule.DeleteRule(rule.Id);
 
             this.Grid.DataSource = RedirectionRule.LoadForPage(this.CurrentPage);
             this.Grid.DataBind();
@@ -102,13 +102,15 @@ namespace EPiServer.MobilePack.Units
 
         protected string GetPageName(Guid g)
         {
-            return DataFactory.Instance.GetPage(GetRef(g)).PageName;
+            // A page that is gone shows no name, so that its rule can still be edited or deleted.
+            var pref = GetRef(g);
+            return pref == PageReference.EmptyReference ? string.Empty : DataFactory.Instance.GetPage(pref).PageName;
         }
 
         protected void EditRow(System.Object sender, System.Web.UI.WebControls.DataGridCommandEventArgs e)
         {
             //this is an edit request
-            Grid.EditItemIndex = e.Item.ItemIndex;
+            Grid.EditItemIndex = (Grid.DataSource as List<RedirectionRule>).FindIndex(r => r.VisitorGroup == (string)Grid.DataKeys[e.Item.ItemIndex]);
             this.Grid.DataBind();
         }
 
